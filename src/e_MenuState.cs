@@ -1,0 +1,8 @@
+public enum e_MenuState
+{
+	None,
+	Menu,
+	LevelSelection,
+	Pause,
+	Gameplay
+}

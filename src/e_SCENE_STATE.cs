@@ -1,0 +1,4 @@
+public enum e_SCENE_STATE
+{
+	LevelSelection
+}
