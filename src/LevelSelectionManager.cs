@@ -316,6 +316,10 @@ public class LevelSelectionManager : MonoBehaviour
 		iTween.ValueTo (gameObject,iTween.Hash ("from",_fromvalue,"to",_toValue,"time",0.35f,"delay",0.12f,"onupdatetarget",gameObject,"onupdate","FadeValue","easeType",iTween.EaseType.linear));
 	}
 
+	void FadeValue(float _value){
+		mImg_storeAlpha.color = new Color(mImg_storeAlpha.color.r,mImg_storeAlpha.color.g,mImg_storeAlpha.color.b,_value);
+	}
+
 	public void StoreIn () {
 		UiAllOut ();
 		Fade (0.0f, 1f);

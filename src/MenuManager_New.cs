@@ -213,7 +213,7 @@ public class MenuManager_New : MonoBehaviour
 			PlayerPrefs.SetInt (StaticVariables.sv_helpShow, 0);
 		}
 		if(!PlayerPrefs.HasKey(StaticVariables.sv_LevelSelectionArray)){
-			PlayerPrefs.SetString (StaticVariables.sv_LevelSelectionArray,"100000000000000");
+			PlayerPrefs.SetString (StaticVariables.sv_LevelSelectionArray,"1000000000000000000000000");
             
         }
         if (!PlayerPrefs.HasKey(StaticVariables.sv_LevelSelectionWatchVideoArray))
