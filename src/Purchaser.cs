@@ -205,7 +205,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 
 	}
 	public void TestUnlockAllBuses(){
-		PlayerPrefs.SetInt (StaticVariables.sv_prefVehiclesBought, 6);
+		PlayerPrefs.SetString (StaticVariables.sv_prefVehiclesBought, "1111111111");
 	}
 	public void TestUnlockAllLevels(){
 		PlayerPrefs.SetInt (StaticVariables.sv_iprefLevels, 15);
@@ -230,20 +230,22 @@ public class Purchaser : MonoBehaviour, IStoreListener
 		else if (String.Equals(args.purchasedProduct.definition.id, kProductIDConsumablecreditBuses, StringComparison.Ordinal))
 		{
 			// All buses have been purchased, grant them to the player.
-			PlayerPrefs.SetInt (StaticVariables.sv_prefVehiclesBought, 6);
+			PlayerPrefs.SetString (StaticVariables.sv_prefVehiclesBought, "1111111111");
 			Debug.Log ("BusesPurchased");
 		}
 		else if (String.Equals(args.purchasedProduct.definition.id, kProductIDConsumablecreditLevels, StringComparison.Ordinal))
 		{
 			// All levels have been purchased, grant them to the player.
-			PlayerPrefs.SetInt (StaticVariables.sv_iprefLevels, 50);
+			PlayerPrefs.SetInt (StaticVariables.sv_iprefLevels, 25);
+			PlayerPrefs.SetString (StaticVariables.sv_LevelSelectionArray, "1111111111111111111111111");
 			Debug.Log ("LevelsPurchased");
 		}
 		else if (String.Equals(args.purchasedProduct.definition.id, kProductIDConsumablecreditBusesandLevels, StringComparison.Ordinal))
 		{
 			// All buses and levels have been purchased, grant them to the player.
-			PlayerPrefs.SetInt (StaticVariables.sv_prefVehiclesBought, 6);
-			PlayerPrefs.SetInt (StaticVariables.sv_iprefLevels, 50);
+			PlayerPrefs.SetString (StaticVariables.sv_prefVehiclesBought, "1111111111");
+			PlayerPrefs.SetInt (StaticVariables.sv_iprefLevels, 25);
+			PlayerPrefs.SetString (StaticVariables.sv_LevelSelectionArray, "1111111111111111111111111");
 			Debug.Log ("LevelsPurchased & Buses");
 		}
 		// Or ... an unknown product has been purchased by this user.
