@@ -39,7 +39,7 @@ public static class Game
         return g;
     }
 
-    static T Add<T>(string name, Transform parent = null) where T : Component => Make(name, parent).AddComponent<T>();
+    static T Add<T>(string name, Transform parent = null) where T : Component, new() => Make(name, parent).AddComponent<T>();
 
     static GameObject Hidden(GameObject g, bool inactive = false)
     {
@@ -202,10 +202,12 @@ public static class Game
         if (words.Length == 0) return;
         GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
         GameObject shown = target ?? (words.Length > 1 ? named.GetValueOrDefault(words[1]) : null);
+        var numbers = words.Skip(words[0] == "send" ? 3 : 1)
+            .Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float n) ? (object)n : null).ToArray();
         switch (words[0])
         {
-            case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
-                Host.Run(seconds);
+            case "wait" when words.Length == 2 && numbers[0] != null:
+                Host.Run((float)numbers[0]);
                 return;
             case "load" when words.Length == 2:
                 SceneManager.LoadScene(words[1]);
@@ -223,18 +225,18 @@ public static class Game
             case "show" when words.Length == 2 && shown != null:
                 Console.WriteLine(Describe(shown));
                 return;
-            case "send" when words.Length >= 3 && target != null:
-                target.SendMessage(words[2], words.Skip(3).Select(w => (object)float.Parse(w, CultureInfo.InvariantCulture)).ToArray());
+            case "send" when words.Length >= 3 && target != null && !numbers.Contains(null):
+                target.SendMessage(words[2], numbers);
                 return;
             case "enter" when words.Length == 2 && target != null:
                 var car = GameObject.Find("Car");
                 if (car == null) Console.WriteLine("There is no car in this scene.");
                 else target.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
                 return;
-            case "show":
-            case "send":
-            case "enter":
-                Console.WriteLine($"No object named {(words.Length > 1 ? words[1] : "")} here.");
+            case "show" when words.Length == 2:
+            case "send" when words.Length >= 3 && !numbers.Contains(null):
+            case "enter" when words.Length == 2:
+                Console.WriteLine($"No object named {words[1]} here.");
                 return;
         }
         Console.WriteLine($"Unknown command: {line} (wait, send, enter, swipe, load, show, prefs)");

@@ -21,7 +21,6 @@ namespace UnityEngine
         {
             if (o is Component c) c.gameObject.components.Remove(c);
         }
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
@@ -41,16 +40,12 @@ namespace UnityEngine
             transform.gameObject = this;
             this.components.Add(transform);
             Host.objects.Add(this);
-            foreach (Type t in components.Where(t => !typeof(Transform).IsAssignableFrom(t)))
-                AddComponent(t);
             Host.Refresh(this);
         }
 
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-        Component AddComponent(Type t)
+        public T AddComponent<T>() where T : Component, new()
         {
-            var c = (Component)Activator.CreateInstance(t);
-            c.gameObject = this;
+            var c = new T { gameObject = this };
             components.Add(c);
             if (live) Host.Wake(c);
             return c;
@@ -80,7 +75,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
     }
@@ -211,7 +206,6 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time => (float)Host.now;
         public static float deltaTime => Host.Step;
     }
 
@@ -282,10 +276,11 @@ namespace UnityEngine
             string name = pending;
             pending = null;
             if (!scenes.ContainsKey(name)) { Debug.Log($"Scene '{name}' couldn't be loaded: it is not registered."); return; }
-            var old = objects;
-            foreach (var g in old) g.live = false;
-            foreach (var g in old.Where(g => g.activeInHierarchy))
-                foreach (var c in g.components.OfType<MonoBehaviour>()) Call(c, "OnDisable", new object[0]);
+            foreach (var g in objects.Where(g => g.live))
+            {
+                g.live = false;
+                foreach (var c in g.components.OfType<MonoBehaviour>().ToList()) Call(c, "OnDisable", new object[0]);
+            }
             routines.Clear();
             unstarted.Clear();
             awoken.Clear();
@@ -320,7 +315,6 @@ namespace UnityEngine
             if (awoken.Add(m)) { Call(m, "Awake", new object[0]); unstarted.Add(m); }
             if (m.enabled) Call(m, "OnEnable", new object[0]);
         }
-
 
         internal static IEnumerator Delay(float seconds) { yield return new WaitForSeconds(seconds); }
 

@@ -93,7 +93,7 @@ public class iTween : MonoBehaviour
                 to = Target(args, kind == "scale" ? "scale" : "position", from);
             }
         }
-        float t = time <= 0 ? 1 : Math.Min(1, elapsed / time);
+        float t = elapsed >= time - 1e-4f ? 1 : elapsed / time;
         Apply(from + (to - from) * Ease(t));
         if (t < 1) return;
         var loop = args.Contains("looptype") ? (LoopType)args["looptype"] : LoopType.none;
