@@ -5,6 +5,7 @@ public class SlideUI : MonoBehaviour
 
 
 	RectTransform		mRect_this;
+	RectTransform		mRect_slide;
 	public	iTween.EaseType		easeTypeSlide;
 	public	iTween.LoopType		looptypeSlide;
 	void	OnEnable()
@@ -33,13 +34,14 @@ public class SlideUI : MonoBehaviour
 	{
 		if(UIobject == null)
 			return;
+		mRect_slide = UIobject;
 		// Each slide starts from the current anchored position, so an interrupting slide continues
 		// from where the element is. The z of the target is dropped.
-		iTween.ValueTo(this.gameObject, iTween.Hash("from",mRect_this.anchoredPosition,"to",_targetPosition,"time",animationTime,"delay",animationDelay,"onupdatetarget", this.gameObject, "onupdate", "MoveCanvasElement",
+		iTween.ValueTo(this.gameObject, iTween.Hash("from",UIobject.anchoredPosition,"to",_targetPosition,"time",animationTime,"delay",animationDelay,"onupdatetarget", this.gameObject, "onupdate", "MoveCanvasElement",
 			"loopType", looptypeSlide, "easeType", easeTypeSlide));
 	}
 	public void MoveCanvasElement(Vector2 position)
 	{
-		mRect_this.anchoredPosition = position;
+		mRect_slide.anchoredPosition = position;
 	}
 }
