@@ -42,46 +42,46 @@ public class MenuPopUpEffects : MonoBehaviour
         // Each pair of coroutines restarts the other, so the twinkle never ends on its own. The
         // stars cycle every 2.1 s (1.1 s wait and fade in, then 1 s wait and fade out); stars2
         // cycles every 1.8 s, which keeps the two sets out of step.
-        StartCoroutine("CarFade");
-        StartCoroutine("CarFade2");
+        StartCoroutine("StarsFadeIn");
+        StartCoroutine("Stars2FadeIn");
     }
-	IEnumerator CarFade()
+	IEnumerator StarsFadeIn()
     {
         yield return new WaitForSeconds(1.1f);
         foreach (Image i in stars)
         {
             i.CrossFadeAlpha(1, 1, false);
         }
-        StartCoroutine("CarFade0");
+        StartCoroutine("StarsFadeOut");
         
     }
-    IEnumerator CarFade0()
+    IEnumerator StarsFadeOut()
     {
         yield return new WaitForSeconds(1);
         foreach (Image i in stars)
         {
             i.CrossFadeAlpha(0, 1, false);
         }
-        StartCoroutine("CarFade");
+        StartCoroutine("StarsFadeIn");
     }
-    IEnumerator CarFade2()
+    IEnumerator Stars2FadeIn()
     {
         yield return new WaitForSeconds(1);
         foreach (Image i in stars2)
         {
             i.CrossFadeAlpha(1, 0.8f, false);
         }
-        StartCoroutine("CarFade01");
+        StartCoroutine("Stars2FadeOut");
 
     }
-    IEnumerator CarFade01()
+    IEnumerator Stars2FadeOut()
     {
         yield return new WaitForSeconds(0.8f);
         foreach (Image i in stars2)
         {
             i.CrossFadeAlpha(0, 1, false);
         }
-        StartCoroutine("CarFade2");
+        StartCoroutine("Stars2FadeIn");
     }
 
     public void OnPanelFade(float val)
