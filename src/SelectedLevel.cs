@@ -6,7 +6,7 @@ public class SelectedLevel : MonoBehaviour
     int CurrentLevel;
     bool isClicked = false;
     Transform selectBtn;
-    string Temporary;
+    string levelSelectionArray;
     public GameObject VideoButton;
     RaycastHit hit;
 
@@ -33,10 +33,10 @@ public class SelectedLevel : MonoBehaviour
         CurrentLevel = int.Parse(CurrentLevelName[1]);
 
         iTween.ScaleFrom(gameObject, iTween.Hash("x", 0, "y", 0, "time", .5f, "delay", .2f, "easetype", iTween.EaseType.easeOutBack));
-        Temporary = PlayerPrefs.GetString(StaticVariables.sv_LevelSelectionArray);
+        levelSelectionArray = PlayerPrefs.GetString(StaticVariables.sv_LevelSelectionArray);
 
         // The saved string holds one character per level, so level 3 reads index 2.
-        char c = Temporary[CurrentLevel - 1];
+        char c = levelSelectionArray[CurrentLevel - 1];
 
         // Any level at or below saved progress counts as unlocked whatever the string holds.
         if (PlayerPrefs.GetInt(StaticVariables.sv_iprefLevels) >= CurrentLevel)
