@@ -77,8 +77,7 @@ public class RCC_CameraConfig : MonoBehaviour {
 
         }
 
-        float result = Mathf.Max(bounds.extents.x, bounds.extents.y, bounds.extents.z);
-        return result;
+        return Mathf.Max(bounds.extents.x, bounds.extents.y, bounds.extents.z);
 
     }
 
